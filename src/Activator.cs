@@ -126,11 +126,10 @@ public class Activator : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D col)
     {
-        // Any collider leaving clears all four lanes, including ones whose note still overlaps.
-        active0 = false;
-        active1 = false;
-        active2 = false;
-        active3 = false;
+        active0 &= col.gameObject != note0;
+        active1 &= col.gameObject != note1;
+        active2 &= col.gameObject != note2;
+        active3 &= col.gameObject != note3;
     }
 
     IEnumerator Pressed()

@@ -12,9 +12,10 @@ public class GameTests
     [Fact]
     public void HitNoteIsDestroyedAndScores()
     {
-        Program.Load("UpNote");
+        Program.Load("LeftNote", "UpNote");
+        GameObject.Find("UpNote").x--;
         int before = PlayerPrefs.GetInt("Točke");
-        Play(5);
+        Play(8);
         Play(1, KeyCode.UpArrow);
         Assert.Null(GameObject.Find("UpNote"));
         Assert.Equal(before + 100, PlayerPrefs.GetInt("Točke"));
